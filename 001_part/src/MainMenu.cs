@@ -36,6 +36,15 @@ public class MainMenu : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt ("Sound") == 1) {
 
+			soundbtn.GetComponent<Image>().sprite = soundon;
+
+			AudioListener.pause = false;
+
+		} else if (PlayerPrefs.GetInt ("Sound") == 0) {
+
+			soundbtn.GetComponent<Image>().sprite = soundoff;
+
+			AudioListener.pause = true;
 		}
 	}
 	

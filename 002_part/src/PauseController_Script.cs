@@ -104,8 +104,7 @@ public class PauseController_Script : UnityEngine.MonoBehaviour
 				SoundController_Script.EVolume = StartUpSoundController_Script.buttonSound.volume;
 				SoundController_Script.LVolume = 0;
 			}
-			// Restart resets time and controls but leaves paused set and loads no scene, so the
-			// pause menu stays drawn.
+			// Restart resets time and controls, clears paused and loads the race again.
 			if (restarted)
 			{
 				if (startUpSoundController != null)
@@ -113,6 +112,8 @@ public class PauseController_Script : UnityEngine.MonoBehaviour
 				UnityEngine.Time.timeScale = 1;
 				PlayerCar_Script.disableControls = false;
 				restarted = false;
+				paused = false;
+				UnityEngine.Application.LoadLevel("gamePlayScene");
 				SoundController_Script.EVolume = StartUpSoundController_Script.buttonSound.volume;
 				SoundController_Script.LVolume = 0;
 			}

@@ -93,8 +93,8 @@ public class PlayerCar_Script : MonoBehaviour
 	public virtual void Start()
 	{
 		GetComponent<Rigidbody>().centerOfMass = new Vector3(0.01f, 0, 0);
-		// Sorted so that carsController_Script.player_checkPoint can be used as an index into this
-		// array when turning the car.
+		// Sorted so that carsController_Script.player_checkPoint, which is 1-based, can be used as
+		// an index into this array when turning the car.
 		checkPointsArray = GameObject.FindGameObjectsWithTag("checkPoints");
 		checkPointsArray = SortingGO_Script.SortArray(checkPointsArray);
 		startUpSoundController = (StartUpSoundController_Script)UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script));
@@ -181,7 +181,7 @@ public class PlayerCar_Script : MonoBehaviour
 				{
 					// Copies only the y component of the checkpoint's rotation quaternion into the
 					// car's rotation; position is left unchanged.
-					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint].transform.localRotation.y;
+					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint - 1].transform.localRotation.y;
 					Quaternion localRotation = transform.localRotation;
 					localRotation.y = checkPointRotationY;
 					transform.localRotation = localRotation;
@@ -320,7 +320,7 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				if (Timer_Script.startRace)
 				{
-					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint].transform.localRotation.y;
+					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint - 1].transform.localRotation.y;
 					Quaternion localRotation = transform.localRotation;
 					localRotation.y = checkPointRotationY;
 					transform.localRotation = localRotation;

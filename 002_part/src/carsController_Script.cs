@@ -93,10 +93,10 @@ public class carsController_Script : MonoBehaviour {
 		checkPointsArray = SortingGO_Script.SortArray(checkPointsArray);
 
 		// Every AI car receives the same active player car; the saved choice is 1-based, so a
-		// stored 1 picks element 0. The fourth and fifth cars both use AI_Script3.
-		GameObject.Find("Enemy_AICar01").GetComponent("AI_Script1").SendMessage("getPlayerCar", playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1]); 
-		GameObject.Find("Enemy_AICar02").GetComponent("AI_Script").SendMessage("getPlayerCar", playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1]); 
-		GameObject.Find("Enemy_AICar03").GetComponent("AI_Script2").SendMessage("getPlayerCar", playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1]);
+		// stored 1 picks element 0. Every rival is driven by AI_Script3.
+		GameObject.Find("Enemy_AICar01").GetComponent("AI_Script3").SendMessage("getPlayerCar", playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1]); 
+		GameObject.Find("Enemy_AICar02").GetComponent("AI_Script3").SendMessage("getPlayerCar", playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1]); 
+		GameObject.Find("Enemy_AICar03").GetComponent("AI_Script3").SendMessage("getPlayerCar", playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1]);
 		GameObject.Find("Enemy_AICar04").GetComponent("AI_Script3").SendMessage("getPlayerCar", playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1]); 	 		 
 		GameObject.Find("Enemy_AICar05").GetComponent("AI_Script3").SendMessage("getPlayerCar", playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1]);
 	}
