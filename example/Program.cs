@@ -99,7 +99,7 @@ public static class Program
                     break;
             }
         }
-        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException)
+        catch (Exception e)
         {
             EngineHost.Print($"Cannot do \"{line}\": {e.Message}");
         }
@@ -113,9 +113,9 @@ public static class Program
     // OnCollision* on a's scripts, contact points on a's parts (default a itself), and on b's.
     static void Collide(GameObject a, GameObject b, GameObject[] parts, string method)
     {
-        var contacts = (parts.Length > 0 ? parts : new[] { a }).Select(p => new ContactPoint { thisCollider = p.collider, otherCollider = b.collider });
+        var contacts = (parts.Length > 0 ? parts : new[] { a }).Select(p => new ContactPoint { thisCollider = p.collider });
         EngineHost.Notify(a, method, new Collision { collider = b.collider, contacts = contacts.ToArray() });
-        EngineHost.Notify(b, method, new Collision { collider = a.collider, contacts = new[] { new ContactPoint { thisCollider = b.collider, otherCollider = a.collider } } });
+        EngineHost.Notify(b, method, new Collision { collider = a.collider, contacts = new[] { new ContactPoint { thisCollider = b.collider } } });
     }
 
     // "Object.Component.member[.member]" or "Class.member[.member]", to the last member's owner.

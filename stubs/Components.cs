@@ -45,7 +45,6 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Collider thisCollider;
-        public Collider otherCollider;
     }
 
     public class Collision

@@ -27,9 +27,8 @@ namespace UnityEngine
     {
         public GUIStyle label = new GUIStyle();
         public GUIStyle button = new GUIStyle();
-        public GUIStyle box = new GUIStyle();
 
-        public GUIStyle GetStyle(string styleName) => styleName == "label" ? label : styleName == "box" ? box : button;
+        public GUIStyle GetStyle(string styleName) => styleName == "label" ? label : button;
     }
 
     public static class GUI
