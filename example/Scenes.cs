@@ -53,7 +53,7 @@ public static class Scenes
         var sound = go.AddComponent<StartUpSoundController_Script>();
         sound.menuBGMusic = Make("MenuMusic", go).AddComponent<AudioSource>();
         sound.gamePlayBGMusic = Make("GamePlayMusic", go).AddComponent<AudioSource>();
-        StartUpSoundController_Script.buttonSound = Make("ButtonSound", go).AddComponent<AudioSource>();
+        go.AddComponent<AudioSource>();
     }
 
     static void MainMenuScene()
@@ -93,7 +93,7 @@ public static class Scenes
             return car;
         }).ToArray();
         var target1 = Make("Target1", null, -29.47121f, -11.43495f, -60);
-        Box(target1, 4, 2, 1, true);
+        Box(target1, 4, 2, 1);
         target1.AddComponent<GarageTarget1Controller_Script>();
         var target2 = Make("Target2", null, -29.47121f, -11.43495f, -40);
         Box(target2, 4, 2, 1);

@@ -47,18 +47,19 @@ public class ClockTests : GameTest
         Timer_Script.player_Timer = 50;
         Timer_Script.enemy1_Timer = 40;
         Timer_Script.enemy2_Timer = 95;
-        Timer_Script.enemy3_Timer = 70;
+        Timer_Script.enemy3_Timer = 40;
         Timer_Script.enemy4_Timer = 80;
-        Timer_Script.enemy5_Timer = 60;
+        Timer_Script.enemy5_Timer = 40;
         Timer_Script.setPositionsAccordingToTime();
         Run("load gameOverScene");
-        string[] names = { "Enemy 1", "Player", "Enemy 5", "Enemy 3", "Enemy 4", "Enemy 2" };
-        string[] times = { "00:40:00", "00:50:00", "01:00:00", "01:10:00", "01:20:00", "01:35:00" };
+        string[] names = { "Enemy 1", "Enemy 3", "Enemy 5", "Player", "Enemy 4", "Enemy 2" };
+        float[] times = { 40, 40.01f, 40.02f, 50, 80, 95 };
         for (int i = 0; i < 6; i++)
         {
             Assert.Equal(names[i], Get<Text>("Name" + (i + 1)).text);
-            Assert.Equal(times[i], Get<Text>("Time" + (i + 1)).text);
+            Assert.Equal(times[i], (float)Timer_Script.timePositionArray[i], 3);
         }
+        Assert.Equal("01:35:00", Get<Text>("Time6").text);
         Run("frames 5");
         Assert.DoesNotContain("Ad: ShowHeyzapp", Log);
         Run("frames 5");
@@ -85,7 +86,8 @@ public class ClockTests : GameTest
         Run("click 700 150", "frames 1");
         Assert.False(PauseController_Script.paused);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(StartUpSoundController_Script.buttonSound.volume, SoundController_Script.EVolume);
+        Run("frames 1");
+        Assert.Equal(StartUpSoundController_Script.buttonSound.volume, engine.volume);
         Run("click 950 280", "frames 1");
         Assert.True(PauseController_Script.paused);
         Assert.True(PlayerCar_Script.disableControls);
@@ -127,7 +129,9 @@ public class ClockTests : GameTest
         Run("send GameManager BtnClick pause", "send GameManager BtnClick restart", "frames 1");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(2, Log.FindAll(line => line == "Loaded scene gamePlayScene").Count);
-        Run("send GameManager BtnClick mainmenu", "frames 1");
+        Run("send GameManager BtnClick mainmenu", "frames 2");
         Assert.Equal("mainMenuScene", Scene);
+        Assert.True(Music("MenuMusic").isPlaying);
+        Assert.False(Music("GamePlayMusic").isPlaying);
     }
 }

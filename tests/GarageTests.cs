@@ -8,21 +8,24 @@ public class GarageTests : GameTest
     [Fact]
     public void GarageSwitchesCarsOnlyAfterTargetHitsAndSavesTheChoice()
     {
-        PlayerPrefs.SetInt("SelectedPlayerCar", 2);
+        PlayerPrefs.SetInt("SelectedPlayerCar", 5);
         Run("load carGarageScene", "frames 1");
-        Assert.True(Active("GarageCar2"));
+        Assert.True(Active("GarageCar5"));
         Run("click 950 370", "frames 1");
-        Assert.False(Active("GarageCar3"));
-        Run("collide Target1 GarageCar2", "click 950 370", "frames 1");
-        Assert.True(Active("GarageCar3"));
-        Assert.True(Active("GarageCar2"));
-        Run("collide Target2 GarageCar3", "frames 1");
-        Assert.False(Active("GarageCar2"));
-        Assert.Equal(3, PlayerPrefs.GetInt("SelectedPlayerCar"));
-        Run("collide Target1 GarageCar3", "click 60 370", "frames 1", "collide Target2 GarageCar2", "frames 1");
-        Assert.True(Active("GarageCar2"));
-        Assert.False(Active("GarageCar3"));
-        Assert.Equal(2, PlayerPrefs.GetInt("SelectedPlayerCar"));
+        Assert.False(Active("GarageCar6"));
+        Run("collide Target1 GarageCar5", "click 950 370", "frames 1");
+        Assert.True(Active("GarageCar6"));
+        Assert.True(Active("GarageCar5"));
+        Run("collide Target2 GarageCar6", "frames 1");
+        Assert.False(Active("GarageCar5"));
+        Assert.Equal(6, PlayerPrefs.GetInt("SelectedPlayerCar"));
+        Run("click 100 700", "frames 1", "click 600 220", "frames 2");
+        Assert.True(Active("GarageCar6"));
+        NoErrors();
+        Run("collide Target1 GarageCar6", "click 60 370", "frames 1", "collide Target2 GarageCar5", "frames 1");
+        Assert.True(Active("GarageCar5"));
+        Assert.False(Active("GarageCar6"));
+        Assert.Equal(5, PlayerPrefs.GetInt("SelectedPlayerCar"));
         Run("click 700 700", "frames 1");
         Assert.Equal("loadingScene", Scene);
         NoErrors();

@@ -7,7 +7,11 @@ public class MenuTests : GameTest
     [Fact]
     public void MainMenuOpensGarageAndSettingsButNotUnderTheQuitDialog()
     {
-        Run("frames 1", "click 600 220", "frames 1");
+        Run("frames 1");
+        Assert.True(Music("MenuMusic").isPlaying);
+        Assert.Same(Get<AudioSource>("StartUpController"), StartUpSoundController_Script.buttonSound);
+        Assert.Equal(1f, StartUpSoundController_Script.buttonSound.volume);
+        Run("click 600 220", "frames 1");
         Assert.Equal("carGarageScene", Scene);
         Assert.True(StartUpSoundController_Script.buttonSound.isPlaying);
         Run("load mainMenuScene", "frames 1", "click 600 300", "frames 1");

@@ -10,9 +10,12 @@ public class RaceTests : GameTest
     {
         carsController_Script.player_lapCount = 2;
         carsController_Script.enemy3_lapCount = 1;
+        carsController_Script.enemy3_checkPoint = 3;
         StartRace(3);
         Assert.Equal(0, carsController_Script.player_lapCount);
         Assert.Equal(0, carsController_Script.enemy3_lapCount);
+        Assert.Equal(0, carsController_Script.enemy3_checkPoint);
+        Assert.True(Drawn("\"1/6\""));
         var car = EngineHost.Find("PlayerCar3", true);
         Assert.True(car.activeSelf);
         Assert.False(EngineHost.Find("PlayerCar1", true).activeSelf);
@@ -56,6 +59,10 @@ public class RaceTests : GameTest
         Assert.Equal(1, car.speedFactor);
         Run("release UpArrow", "frames 1");
         Assert.Equal(0, car.speedFactor);
+        Run("key DownArrow", "frames 2");
+        Assert.Equal(-1, car.speedFactor);
+        Run("release DownArrow", "frames 1");
+        Assert.Equal(0, car.speedFactor);
         Run("key Space", "frames 1", "release Space");
         Assert.Equal(4, car.rigidbody.drag);
         Run("hold 960 700", "frames 1");
@@ -83,7 +90,10 @@ public class RaceTests : GameTest
         Assert.Equal(0f, car.eulerAngles.y, 1);
         Run("set PlayerCar1.Transform.eulerAngles 0,90,0", "click 600 720", "frames 1");
         Assert.Equal(0f, car.eulerAngles.y, 1);
-        Run("trigger 3 PlayerCar1", "key R", "frames 1");
+        Run("trigger 2 PlayerCar1", "set PlayerCar1.Transform.eulerAngles 0,0,0", "key R", "frames 1", "release R");
+        Assert.Equal(90f, car.eulerAngles.y, 1);
+        Run("trigger 3 PlayerCar1", "set PlayerCar1.Transform.eulerAngles 0,90,0", "click 600 720", "frames 1");
+        Assert.Equal(180f, car.eulerAngles.y, 1);
         Run("key C", "frames 1", "release C");
         Assert.Equal(30f, CameraSmoothFollow_Script.distance);
         Assert.Equal(8f, CameraSmoothFollow_Script.height);

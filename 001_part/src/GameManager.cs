@@ -63,6 +63,8 @@ public class GameManager : MonoBehaviour {
 
 			Time.timeScale = 1f;
 
+			MainMenuController_Script.isFromGamePlay = true;
+
 			Application.LoadLevel (0);
 
 		} 

@@ -34,8 +34,8 @@ public class GameOverController_Script : MonoBehaviour
 
     public virtual void OnEnable()
     {
-        // Row i shows the i-th entry of the time-sorted order; tempHash maps that time value to a
-        // car name, so equal times map to one name.
+        // Row i shows the i-th entry of the time-sorted order; tempHash maps that time value to its
+        // car's name.
         for (var index = 0; index < playername.Length; index++)
         {
             if (index == 0)

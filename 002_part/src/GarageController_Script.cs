@@ -55,8 +55,9 @@ public class GarageController_Script : UnityEngine.MonoBehaviour
 			grageCarsArray[carsButtonCounter - 1].SetActive(true);
 		}
 		startUpSoundController = (StartUpSoundController_Script) UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script));
-		// Cleared so a switch is ignored until a target collision in this scene sets it again.
+		// Both cleared so nothing acts until a target collision in this scene sets them again.
 		isNotDisableFunction = false;
+		GarageTarget2Controller_Script1.setTriggerOFF = false;
 	}
 	
 	public virtual void Update()

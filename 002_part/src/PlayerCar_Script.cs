@@ -179,12 +179,12 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				if (Timer_Script.startRace)
 				{
-					// Copies only the y component of the checkpoint's rotation quaternion into the
-					// car's rotation; position is left unchanged.
-					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint - 1].transform.localRotation.y;
-					Quaternion localRotation = transform.localRotation;
-					localRotation.y = checkPointRotationY;
-					transform.localRotation = localRotation;
+					// Copies the checkpoint's y angle into the car's; the other angles and position are
+					// left unchanged.
+					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint - 1].transform.localEulerAngles.y;
+					Vector3 localEulerAngles = transform.localEulerAngles;
+					localEulerAngles.y = checkPointRotationY;
+					transform.localEulerAngles = localEulerAngles;
 				}
 			}
 			if (Input.GetKeyDown(KeyCode.C))
@@ -279,8 +279,8 @@ public class PlayerCar_Script : MonoBehaviour
 		GUI.DrawTexture(new Rect(0, 643, 1024, 125), bgLayerbottomTexture);
 		if (!disableControls)
 		{
-			// Acts only while the up arrow has not set race, so that releasing the on-screen
-			// button does not zero the speedFactor set by the keyboard each frame.
+			// Acts only while the up arrow has not set race, and releasing the on-screen button only
+			// while the down arrow is not held, so it does not zero the keyboard's speedFactor each frame.
 			if (GUI.RepeatButton(new Rect(930, 630, 80, 120), string.Empty, raceButtonStyle))
 			{
 				if (!race)
@@ -293,7 +293,7 @@ public class PlayerCar_Script : MonoBehaviour
 			}
 			else
 			{
-				if (!race)
+				if (!race && !Input.GetKey(KeyCode.DownArrow))
 				{
 					if (Timer_Script.startRace)
 					{
@@ -320,10 +320,10 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				if (Timer_Script.startRace)
 				{
-					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint - 1].transform.localRotation.y;
-					Quaternion localRotation = transform.localRotation;
-					localRotation.y = checkPointRotationY;
-					transform.localRotation = localRotation;
+					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint - 1].transform.localEulerAngles.y;
+					Vector3 localEulerAngles = transform.localEulerAngles;
+					localEulerAngles.y = checkPointRotationY;
+					transform.localEulerAngles = localEulerAngles;
 				}
 			}
 			if (GUI.Button(new Rect(-1, 178, 128, 128), string.Empty, cameraButtontStyle))

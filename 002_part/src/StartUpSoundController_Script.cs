@@ -11,12 +11,16 @@ public class StartUpSoundController_Script : MonoBehaviour
     public AudioSource menuBGMusic;
     public AudioSource gamePlayBGMusic;
     /// <summary>
-    /// Its volume is the effects volume.
+    /// The object's own AudioSource; its volume is the effects volume.
     /// </summary>
     [NonSerialized]
     public static AudioSource buttonSound;
 
-    public virtual void Awake() => DontDestroyOnLoad(gameObject);
+    public virtual void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+        buttonSound = GetComponent<AudioSource>();
+    }
 
     public virtual void Start()
     {

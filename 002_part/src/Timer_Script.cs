@@ -26,7 +26,7 @@ public class Timer_Script : MonoBehaviour
     [NonSerialized]
     public static float enemy5_Timer;
     /// <summary>
-    /// Maps each finish time to its car's name; equal times share one entry.
+    /// Maps each finish time to its car's name.
     /// </summary>
     [NonSerialized]
     public static Hashtable tempHash = new Hashtable();
@@ -81,13 +81,18 @@ public class Timer_Script : MonoBehaviour
     public static void setPositionsAccordingToTime()
     {
         tempHash = new Hashtable();
-        tempHash[player_Timer] = "Player";
-        tempHash[enemy1_Timer] = "Enemy 1";
-        tempHash[enemy2_Timer] = "Enemy 2";
-        tempHash[enemy3_Timer] = "Enemy 3";
-        tempHash[enemy4_Timer] = "Enemy 4";
-        tempHash[enemy5_Timer] = "Enemy 5";
-        timePositionArray = new UnityScript.Lang.Array(player_Timer, enemy1_Timer, enemy2_Timer, enemy3_Timer, enemy4_Timer, enemy5_Timer);
+        // A time equal to one already entered is raised by a hundredth until it is free, so each
+        // car keeps its own entry.
+        float enter(float time, string name)
+        {
+            while (tempHash.ContainsKey(time))
+                time += 0.01f;
+            tempHash[time] = name;
+            return time;
+        }
+        timePositionArray = new UnityScript.Lang.Array(enter(player_Timer, "Player"), enter(enemy1_Timer, "Enemy 1"),
+            enter(enemy2_Timer, "Enemy 2"), enter(enemy3_Timer, "Enemy 3"), enter(enemy4_Timer, "Enemy 4"),
+            enter(enemy5_Timer, "Enemy 5"));
         timePositionArray.sort();
     }
 

@@ -83,6 +83,12 @@ public class carsController_Script : MonoBehaviour {
 		enemy3_lapCount = 0;
 		enemy4_lapCount = 0;
 		enemy5_lapCount = 0;
+		// The player's checkpoint is kept: the car starts inside checkpoint 1, which records it.
+		enemy1_checkPoint = 0;
+		enemy2_checkPoint = 0;
+		enemy3_checkPoint = 0;
+		enemy4_checkPoint = 0;
+		enemy5_checkPoint = 0;
 		
 		checkPointsArray = GameObject.FindGameObjectsWithTag("checkPoints");
 
