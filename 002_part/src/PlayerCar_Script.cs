@@ -179,8 +179,8 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				if (Timer_Script.startRace)
 				{
-					// Copies the checkpoint's y angle into the car's; the other angles and position are
-					// left unchanged.
+					// Copies the checkpoint's y angle into the car's; the other angles and position
+					// are left unchanged.
 					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint - 1].transform.localEulerAngles.y;
 					Vector3 localEulerAngles = transform.localEulerAngles;
 					localEulerAngles.y = checkPointRotationY;
@@ -279,8 +279,8 @@ public class PlayerCar_Script : MonoBehaviour
 		GUI.DrawTexture(new Rect(0, 643, 1024, 125), bgLayerbottomTexture);
 		if (!disableControls)
 		{
-			// Acts only while the up arrow has not set race, and releasing the on-screen button only
-			// while the down arrow is not held, so it does not zero the keyboard's speedFactor each frame.
+			// Acts only while the up arrow has not set race, and on release only while the down
+			// arrow is not held, so it does not zero the keyboard's speedFactor each frame.
 			if (GUI.RepeatButton(new Rect(930, 630, 80, 120), string.Empty, raceButtonStyle))
 			{
 				if (!race)
