@@ -99,6 +99,10 @@ public class MenuTests : GameTest
         Assert.Equal("mainMenuScene", Scene);
         Run("load settingsSoundMenu", "key Escape", "frames 1");
         Assert.Equal("mainMenuScene", Scene);
+        EngineHost.Find("StartUpController", true).SetActive(false);
+        Run("load settingsSoundMenu", "frames 1", "click 880 230", "frames 1", "click 510 230", "frames 1",
+            "click 880 345", "frames 1", "click 510 345", "frames 1");
+        Assert.Equal(270, PlayerPrefs.GetInt("progressBarWidth_FX"));
         NoErrors();
     }
 

@@ -84,6 +84,10 @@ public class RaceTests : GameTest
     [Fact]
     public void ResetTurnsTheCarToItsCheckpointAndTheCameraCyclesThreeViews()
     {
+        PlayerPrefs.SetInt("SelectedPlayerCar", 1);
+        Run("load gamePlayScene", "frames 91", "key R", "frames 1", "release R", "click 600 720", "frames 1");
+        Assert.False(Drawn("Wrong Way"));
+        NoErrors();
         StartRace();
         var car = Get<Transform>("PlayerCar1");
         Run("set PlayerCar1.Transform.eulerAngles 0,90,0", "key R", "frames 1", "release R");

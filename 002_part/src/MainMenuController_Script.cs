@@ -31,10 +31,11 @@ public class MainMenuController_Script : UnityEngine.MonoBehaviour
 	{
 		startUpSoundController = (StartUpSoundController_Script) UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script));
 		// Set by the pause menu when quitting a race; it switches the music back to the menu track
-		// once, then is cleared. Unlike the button handlers, this call has no null check.
+		// once, then is cleared.
 		if (isFromGamePlay)
 		{
-			startUpSoundController.SendMessage("setMenuBGMusic");
+			if (startUpSoundController != null)
+				startUpSoundController.SendMessage("setMenuBGMusic");
 			isFromGamePlay = false;
 		}
 	}

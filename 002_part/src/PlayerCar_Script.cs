@@ -177,7 +177,7 @@ public class PlayerCar_Script : MonoBehaviour
 			}
 			if (Input.GetKeyDown(KeyCode.R))
 			{
-				if (Timer_Script.startRace)
+				if (Timer_Script.startRace && carsController_Script.player_checkPoint > 0)
 				{
 					// Copies the checkpoint's y angle into the car's; the other angles and position
 					// are left unchanged.
@@ -318,7 +318,7 @@ public class PlayerCar_Script : MonoBehaviour
 			int counter;
 			if (GUI.Button(new Rect(515, 692, 235, 64), string.Empty, resetButtonStyle))
 			{
-				if (Timer_Script.startRace)
+				if (Timer_Script.startRace && carsController_Script.player_checkPoint > 0)
 				{
 					float checkPointRotationY = checkPointsArray[carsController_Script.player_checkPoint - 1].transform.localEulerAngles.y;
 					Vector3 localEulerAngles = transform.localEulerAngles;

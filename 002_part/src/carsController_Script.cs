@@ -265,15 +265,15 @@ public class carsController_Script : MonoBehaviour {
 
 		// The place is one plus the number of enemy scores above the player's: with sorted enemies
 		// 10, 20, 30, 40, 1205 and a player on 35, the 40 and 1205 are above, giving 3/6.
-		if (player_Postion > posCheck5)
+		if (player_Postion >= posCheck5)
 			positionText = "1/6";
-		if ((player_Postion < posCheck5) && (player_Postion > posCheck4))
+		if ((player_Postion < posCheck5) && (player_Postion >= posCheck4))
 			positionText = "2/6";
-		if ((player_Postion < posCheck4) && (player_Postion > posCheck3))
+		if ((player_Postion < posCheck4) && (player_Postion >= posCheck3))
 			positionText = "3/6";
-		if ((player_Postion < posCheck3) && (player_Postion > posCheck2))
+		if ((player_Postion < posCheck3) && (player_Postion >= posCheck2))
 			positionText = "4/6";
-		if ((player_Postion < posCheck2) && (player_Postion > posCheck1))
+		if ((player_Postion < posCheck2) && (player_Postion >= posCheck1))
 			positionText = "5/6";
 		if (player_Postion < posCheck1)
 			positionText = "6/6";
@@ -284,7 +284,7 @@ public class carsController_Script : MonoBehaviour {
 		// Reads player_checkPoint as 1-based into the sorted checkpoints; both forward vectors are
 		// unit length, so a dot below 0.1 means the car points more than about 84 degrees away
 		// from that checkpoint's direction.
-		if (Vector3.Dot(checkPointsArray[player_checkPoint-1].transform.forward,playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1].transform.forward) < 0.1f)
+		if (player_checkPoint > 0 && Vector3.Dot(checkPointsArray[player_checkPoint-1].transform.forward,playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1].transform.forward) < 0.1f)
 			wrongWayText = "Wrong Way";
 		else
 			wrongWayText = string.Empty;

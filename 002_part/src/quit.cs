@@ -16,7 +16,7 @@ public class quit : MonoBehaviour {
 	
 	public float h;
 
-	public quit ()
+	public virtual void Awake ()
 	{
 		w = Screen.width;
 		h = Screen.height;

@@ -49,8 +49,8 @@ public class settingSoundVolumeController_Script : MonoBehaviour {
 		else
 			progressBarWidth_FX = 300;
 		
-		// Looked up once at start and may be null if no such object exists, which the
-		// playButtonSound calls check for.
+		// Looked up once at start and may be null if no such object exists, which every call on it
+		// checks for.
 		startUpSoundController = (StartUpSoundController_Script )FindObjectOfType(typeof(StartUpSoundController_Script));
 	}
 	
@@ -107,7 +107,8 @@ public class settingSoundVolumeController_Script : MonoBehaviour {
 			// stands.
 			soundProgressInc();
 			PlayerPrefs.SetInt("progressBarWidth_Sound",progressBarWidth_Sound);
-			startUpSoundController.SendMessage("soundVolumeInc");
+			if (startUpSoundController != null)
+				startUpSoundController.SendMessage("soundVolumeInc");
 		}
 		if(GUI.Button (new Rect(488,202,52,60), string.Empty, minusButtonStyle)){
 			if (startUpSoundController != null)
@@ -116,7 +117,8 @@ public class settingSoundVolumeController_Script : MonoBehaviour {
 			
 			soundProgressDec();
 			PlayerPrefs.SetInt("progressBarWidth_Sound",progressBarWidth_Sound);
-			startUpSoundController.SendMessage("soundVolumeDec");
+			if (startUpSoundController != null)
+				startUpSoundController.SendMessage("soundVolumeDec");
 		}
 
 		GUI.DrawTexture(new Rect(550,335,300,27), progressBarBGTexture, ScaleMode.StretchToFill, false, 10.0f); 
@@ -128,7 +130,8 @@ public class settingSoundVolumeController_Script : MonoBehaviour {
 			
 			FXProgressInc();
 			PlayerPrefs.SetInt("progressBarWidth_FX",progressBarWidth_FX);
-			startUpSoundController.SendMessage("FXVolumeInc");
+			if (startUpSoundController != null)
+				startUpSoundController.SendMessage("FXVolumeInc");
 		}
 		if(GUI.Button (new Rect(488,317,52,60), string.Empty, minusButtonStyle)){
 			if (startUpSoundController != null)
@@ -137,7 +140,8 @@ public class settingSoundVolumeController_Script : MonoBehaviour {
 			
 			FXProgressDec();
 			PlayerPrefs.SetInt("progressBarWidth_FX",progressBarWidth_FX);
-			startUpSoundController.SendMessage("FXVolumeDec");
+			if (startUpSoundController != null)
+				startUpSoundController.SendMessage("FXVolumeDec");
 		}
 
 		GUI.Label(new Rect(650,170,200,200), "MUSIC",musicLabelStyle); 		
