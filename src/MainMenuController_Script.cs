@@ -55,8 +55,8 @@ public class MainMenuController_Script : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, scale);
 		UnityEngine.GUI.skin.GetStyle("label").fontSize = 30;
 		UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 1024, 768), string.Empty, bgLayerStyle);
-		// The menu buttons are hidden while quit.al is set.
-		if (!quit.al)
+		// The menu buttons are hidden while the quit dialog is shown.
+		if (!quit.dialogShown)
 		{
 			if (UnityEngine.GUI.Button(new UnityEngine.Rect(525, 196, 458, 64), string.Empty, playButtonSyle))
 			{

@@ -7,7 +7,7 @@ using UnityEngine;
 public class quit : MonoBehaviour {
 
 	[System.NonSerialized]
-	public static bool al= false;
+	public static bool dialogShown= false;
 	public Texture quitex;
 	public float w;
 	
@@ -29,20 +29,20 @@ public class quit : MonoBehaviour {
 	public virtual void Update () {
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			if(!al)al =true;
-			else al=false;
+			if(!dialogShown)dialogShown =true;
+			else dialogShown=false;
 		}		
 		
 	}
 
 	public virtual void OnGUI () {
-		if(al)
+		if(dialogShown)
 		{
 		// The dialog is half the screen width with a 512:320 shape and centred: on 1280x720 it is
 		// 640x400 at (320,160).
 		GUI.DrawTexture(new Rect((Screen.width-Screen.width*0.5f)/2,(Screen.height-Screen.width*0.5f*320/512)/2,Screen.width*0.5f,Screen.width*0.5f*320/512),quitex,ScaleMode.StretchToFill,true,0);
 		if(GUI.Button(new Rect(Screen.width*0.30f, Screen.height*0.62f, Screen.width*0.09f, Screen.width*0.07f),string.Empty,yes))Application.Quit();
-		if(GUI.Button(new Rect(Screen.width*0.61f, Screen.height*0.62f, Screen.width*0.09f, Screen.width*0.07f),string.Empty,no))al =!al;
+		if(GUI.Button(new Rect(Screen.width*0.61f, Screen.height*0.62f, Screen.width*0.09f, Screen.width*0.07f),string.Empty,no))dialogShown =!dialogShown;
 		}
 
 	}

@@ -11,7 +11,7 @@ public abstract class GameTest
     protected GameTest()
     {
         Scenes.Boot();
-        quit.al = false;
+        quit.dialogShown = false;
         MainMenuController_Script.isFromGamePlay = false;
         PlayerCar_Script.disableControls = false;
         GarageCar_Script.freezeCar = false;

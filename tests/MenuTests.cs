@@ -25,12 +25,12 @@ public class MenuTests : GameTest
     public void EscapeTogglesTheQuitDialogNoClosesItYesQuits()
     {
         Run("key Escape", "frames 1");
-        Assert.True(quit.al);
+        Assert.True(quit.dialogShown);
         Assert.True(Drawn("quitex"));
         Run("release Escape", "frames 1", "key Escape", "frames 1");
-        Assert.False(quit.al);
+        Assert.False(quit.dialogShown);
         Run("release Escape", "frames 1", "key Escape", "frames 1", "click 660 510", "frames 1");
-        Assert.False(quit.al);
+        Assert.False(quit.dialogShown);
         Run("release Escape", "frames 1", "key Escape", "frames 1", "click 350 510", "frames 1");
         Assert.Contains("Application.Quit", Log);
     }
