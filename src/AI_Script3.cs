@@ -31,7 +31,7 @@ public class AI_Script3 : MonoBehaviour
     private bool collion;
     private float _originalRotX;
     private float _originalRotZ;
-    private bool bol1;
+    private bool onSecondRoute;
     private bool reset;
     private int path;
     private int route = 1;
@@ -45,16 +45,15 @@ public class AI_Script3 : MonoBehaviour
 
     public virtual void Start()
     {
-        int num = 0;
         RaceFinishTime = 0;
-        position = num;
+        position = 0;
         activeWayPoint = WayPoint2.start;
         activeWayPoint2 = WayPoint.start;
         // Shifts the centre of mass slightly and flattens the inertia tensor so the car resists
         // tipping; the tensor scales with mass, so changing mass keeps the same feel.
-        rigidbody.centerOfMass = new Vector3((float)0.005, (float)0, (float)0);
+        rigidbody.centerOfMass = new Vector3(0.005f, 0, 0);
         rigidbody.inertiaTensorRotation = Quaternion.identity;
-        rigidbody.inertiaTensor = new Vector3((float)1, (float)1, (float)2) * rigidbody.mass;
+        rigidbody.inertiaTensor = new Vector3(1, 1, 2) * rigidbody.mass;
         _originalRotX = transform.rotation.x;
         _originalRotZ = transform.rotation.z;
     }
@@ -65,47 +64,47 @@ public class AI_Script3 : MonoBehaviour
         {
             // The target is converted to local space so Atan2(x, z) gives the signed heading
             // error, e.g. a point at local (1, 0, 1) yields 45 degrees, clamped to 25.
-            Vector3 vector = transform.InverseTransformPoint(target);
-            var num = Mathf.Atan2(vector.x, vector.z);
-            num *= 57.29578f;
-            num = Mathf.Clamp(num, -steerMaxAngle, steerMaxAngle);
-            frontLeftWheel.localEulerAngles = new Vector3((float)0, num, (float)0);
-            frontRightWheel.localEulerAngles = new Vector3((float)0, num, (float)0);
+            Vector3 localTarget = transform.InverseTransformPoint(target);
+            var steerAngle = Mathf.Atan2(localTarget.x, localTarget.z);
+            steerAngle *= Mathf.Rad2Deg;
+            steerAngle = Mathf.Clamp(steerAngle, -steerMaxAngle, steerMaxAngle);
+            frontLeftWheel.localEulerAngles = new Vector3(0, steerAngle, 0);
+            frontRightWheel.localEulerAngles = new Vector3(0, steerAngle, 0);
             // Drag is reset to zero every step and only raised below, so each braking rule lasts
             // one physics step.
-            rigidbody.drag = (float)0;
+            rigidbody.drag = 0;
             if (hasWheelContact)
             {
-                rigidbody.AddRelativeForce((float)0, (float)0, wheelForce);
+                rigidbody.AddRelativeForce(0, 0, wheelForce);
                 // Sharp steering (over 18 degrees) above speed 10 brakes with heavy drag to keep
                 // the car on the curve.
-                if (!(Mathf.Abs(num) <= 18) && !(rigidbody.velocity.magnitude <= 10))
-                    rigidbody.drag = (float)4;
+                if (Mathf.Abs(steerAngle) > 18 && rigidbody.velocity.magnitude > 10)
+                    rigidbody.drag = 4;
                 // Named waypoints mark corners that need braking above speed 20; renaming these
                 // objects in the scene silently removes the braking.
                 if (activeWayPoint.name == "WayPoint_9" && !slow)
                 {
-                    if (!(rigidbody.velocity.magnitude <= 20))
+                    if (rigidbody.velocity.magnitude > 20)
                         rigidbody.drag = 1.2f;
                 }
                 else if (activeWayPoint.name == "WayPoint_36")
                 {
-                    if (!(rigidbody.velocity.magnitude <= 20))
+                    if (rigidbody.velocity.magnitude > 20)
                         rigidbody.drag = 1.4f;
                 }
                 else if (activeWayPoint.name == "WayPoint_38")
                 {
-                    if (!(rigidbody.velocity.magnitude <= 20))
+                    if (rigidbody.velocity.magnitude > 20)
                         rigidbody.drag = 1.4f;
                 }
                 else if (activeWayPoint.name == "WayPoint_59")
                 {
-                    if (!(rigidbody.velocity.magnitude <= 20))
+                    if (rigidbody.velocity.magnitude > 20)
                         rigidbody.drag = 1.2f;
                 }
                 if (activeWayPoint.name == "WayPoint_2")
-                    if (!(rigidbody.velocity.magnitude <= 80))
-                        rigidbody.drag = (float)25;
+                    if (rigidbody.velocity.magnitude > 80)
+                        rigidbody.drag = 25;
             }
             Debug.DrawLine(transform.position, target);
             // Cleared after use so force is only applied when OnCollisionStay reports wheel
@@ -119,10 +118,10 @@ public class AI_Script3 : MonoBehaviour
         // Elapsed seconds since the `time` field, minus one; FinishTime stores this value.
         timeCount = Time.time - time - 1;
         Vector3 target;
-        if (!bol1)
+        if (!onSecondRoute)
         {
-            // bol1 false means the first route is followed; route records which one so ResetCar
-            // rotates toward the matching waypoint.
+            // onSecondRoute false means the first route is followed; route records which one so
+            // ResetCar rotates toward the matching waypoint.
             target = activeWayPoint.CalculateTargetPosition(transform.position);
             route = 1;
         }
@@ -156,51 +155,49 @@ public class AI_Script3 : MonoBehaviour
 
     public virtual void Update()
     {
-        var vector = new Vector3(transform.forward.x, transform.forward.y, transform.forward.z) * (float)40;
+        var rayDirection = transform.forward * 40;
         var hit = default(RaycastHit);
         // Rays are cast 40 units ahead from just above each front wheel; a hit on an object named
         // "Body" flips the route once, then path blocks further flips until the next waypoint.
         if (Physics.Raycast(
                 new Vector3(frontLeftWheel.transform.position.x, frontLeftWheel.transform.position.y + 0.6f,
-                    frontLeftWheel.transform.position.z), vector, out hit, 40, layerMask) &&
+                    frontLeftWheel.transform.position.z), rayDirection, out hit, 40, layerMask) &&
             hit.collider.gameObject.name == "Body" && path == 0)
         {
-            if (bol1)
-                bol1 = false;
+            if (onSecondRoute)
+                onSecondRoute = false;
             else
-                bol1 = true;
+                onSecondRoute = true;
             path = 1;
         }
         if (Physics.Raycast(
                 new Vector3(frontRightWheel.transform.position.x, frontRightWheel.transform.position.y + 0.6f,
-                    frontRightWheel.transform.position.z), vector, out hit, 40, layerMask) &&
+                    frontRightWheel.transform.position.z), rayDirection, out hit, 40, layerMask) &&
             hit.collider.gameObject.name == "Body" && path == 0)
         {
-            if (bol1)
-                bol1 = false;
+            if (onSecondRoute)
+                onSecondRoute = false;
             else
-                bol1 = true;
+                onSecondRoute = true;
             path = 1;
         }
         // Below speed 4 the car counts as stuck; this starts a new coroutine every frame while
         // slow, each rotating the car after three seconds.
-        if (!(rigidbody.velocity.magnitude >= 4))
+        if (rigidbody.velocity.magnitude < 4)
             StartCoroutine(ResetCar());
     }
 
     public virtual void OnCollisionStay(Collision collision)
     {
-        var num = 0;
-        var contacts = collision.contacts;
-        for (var i = contacts.Length; num < i; num++)
+        foreach (var contact in collision.contacts)
         {
-            if (contacts[num].thisCollider.transform == frontLeftWheel)
+            if (contact.thisCollider.transform == frontLeftWheel)
                 hasWheelContact = true;
-            if (contacts[num].thisCollider.transform == frontRightWheel)
+            if (contact.thisCollider.transform == frontRightWheel)
                 hasWheelContact = true;
-            if (contacts[num].thisCollider.transform == backLeftWheel)
+            if (contact.thisCollider.transform == backLeftWheel)
                 hasWheelContact = true;
-            if (contacts[num].thisCollider.transform == backRightWheel)
+            if (contact.thisCollider.transform == backRightWheel)
                 hasWheelContact = true;
         }
     }
@@ -211,10 +208,10 @@ public class AI_Script3 : MonoBehaviour
         {
             // Pushes the player's car sideways away from this car, right or left depending on
             // which side it is on, and adds forward speed.
-            if (!(PlayerCar.rigidbody.position.x < rigidbody.position.x))
+            if (PlayerCar.rigidbody.position.x >= rigidbody.position.x)
                 PlayerCar.rigidbody.velocity =
                     new Vector3(8, 0, PlayerCar.rigidbody.velocity.z + 5);
-            if (!(PlayerCar.rigidbody.position.x >= rigidbody.position.x))
+            if (PlayerCar.rigidbody.position.x < rigidbody.position.x)
                 PlayerCar.rigidbody.velocity =
                     new Vector3(-10, 0, PlayerCar.rigidbody.velocity.z + 5);
         }
@@ -225,7 +222,7 @@ public class AI_Script3 : MonoBehaviour
         // Nothing happens until at least one waypoint has been reached. Near the waypoint (under
         // 10 units) the second rotation formula is used.
         if (reset)
-            if (!(Vector3.Distance(transform.position, activeWayPoint.transform.position) >= 10))
+            if (Vector3.Distance(transform.position, activeWayPoint.transform.position) < 10)
             {
                 yield return new WaitForSeconds(3f);
                 if (route == 1)
