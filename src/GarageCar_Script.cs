@@ -22,7 +22,7 @@ public class GarageCar_Script : MonoBehaviour
     [NonSerialized]
     public static bool freezeCar;
 
-    public virtual void Start() => rigidbody.centerOfMass = new Vector3((float)-0.013, (float)0, (float)0);
+    public virtual void Start() => rigidbody.centerOfMass = new Vector3(-0.013f, 0, 0);
 
     public virtual void Update()
     {
@@ -50,31 +50,31 @@ public class GarageCar_Script : MonoBehaviour
 
     public virtual void ShiftGears()
     {
-        int num;
+        int targetGear;
         // At or above max RPM, selects the lowest gear whose ratio keeps left wheel RPM under the
         // max; if none fits, the gear is unchanged.
-        if (!(EngineRPM < MaxEngineRPM))
+        if (EngineRPM >= MaxEngineRPM)
         {
-            num = CurrentGear;
-            for (var index = 0; index < GearRatio.Length; index++)
-                if (!(FrontLeftWheel.rpm * GearRatio[index] >= MaxEngineRPM))
+            targetGear = CurrentGear;
+            for (var gear = 0; gear < GearRatio.Length; gear++)
+                if (FrontLeftWheel.rpm * GearRatio[gear] < MaxEngineRPM)
                 {
-                    num = index;
+                    targetGear = gear;
                     break;
                 }
-            CurrentGear = num;
+            CurrentGear = targetGear;
         }
         // At or below min RPM, selects the highest gear whose ratio lifts RPM above the min.
-        if (!(EngineRPM > MinEngineRPM))
+        if (EngineRPM <= MinEngineRPM)
         {
-            num = CurrentGear;
-            for (var i = GearRatio.Length - 1; i >= 0; i--)
-                if (!(FrontLeftWheel.rpm * GearRatio[i] <= MinEngineRPM))
+            targetGear = CurrentGear;
+            for (var gear = GearRatio.Length - 1; gear >= 0; gear--)
+                if (FrontLeftWheel.rpm * GearRatio[gear] > MinEngineRPM)
                 {
-                    num = i;
+                    targetGear = gear;
                     break;
                 }
-            CurrentGear = num;
+            CurrentGear = targetGear;
         }
     }
 

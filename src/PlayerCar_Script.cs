@@ -140,7 +140,6 @@ public class PlayerCar_Script : MonoBehaviour
 		// Truncates speed times 1.2, so 25 units per second shows as 30.
 		speedoMeter = (int) (GetComponent<Rigidbody>().velocity.magnitude * 1.2f);
 		carFollowSoundGO.transform.position = transform.position;
-		int counter;
 		if (!disableControls)
 		{
 			if (Input.GetKey(KeyCode.UpArrow))
@@ -191,8 +190,7 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				// Cycles through three views: a far follow camera (30, 8), then the front camera,
 				// then back to the main camera at (16, 6).
-				counter = cameraCounter;
-				if (counter == 0)
+				if (cameraCounter == 0)
 				{
 					CameraSmoothFollow_Script.distance = 30;
 					CameraSmoothFollow_Script.height = 8;
@@ -200,7 +198,7 @@ public class PlayerCar_Script : MonoBehaviour
 				}
 				else
 				{
-					if (counter == 1)
+					if (cameraCounter == 1)
 					{
 						GameObject.Find("frontCamera").camera.enabled = true;
 						GameObject.Find("Main Camera").camera.enabled = false;
@@ -208,7 +206,7 @@ public class PlayerCar_Script : MonoBehaviour
 					}
 					else
 					{
-						if (counter == 2)
+						if (cameraCounter == 2)
 						{
 							GameObject.Find("frontCamera").camera.enabled = false;
 							GameObject.Find("Main Camera").camera.enabled = true;
@@ -233,12 +231,12 @@ public class PlayerCar_Script : MonoBehaviour
 		// wheel rpm stays below it. For example, with ratios {4.31, 2.71}, 800 rpm and a maximum
 		// of 3000: 3448 is too high and 2168 fits, so gear 1 is chosen. If no gear fits, the
 		// current gear is kept.
-		if (!(EngineRPM < MaxEngineRPM))
+		if (EngineRPM >= MaxEngineRPM)
 		{
 			targetGear = CurrentGear;
 			for (int gear = 0; gear < GearRatio.Length; gear++)
 			{
-				if (!(FrontLeftWheel.rpm * GearRatio[gear] >= MaxEngineRPM))
+				if (FrontLeftWheel.rpm * GearRatio[gear] < MaxEngineRPM)
 				{
 					targetGear = gear;
 					break;
@@ -248,12 +246,12 @@ public class PlayerCar_Script : MonoBehaviour
 		}
 		// Downshift: scanning from the highest gear down, pick the first gear whose product
 		// exceeds the minimum.
-		if (!(EngineRPM > MinEngineRPM))
+		if (EngineRPM <= MinEngineRPM)
 		{
 			targetGear = CurrentGear;
 			for (int gear = GearRatio.Length - 1; gear >= 0; gear--)
 			{
-				if (!(FrontLeftWheel.rpm * GearRatio[gear] <= MinEngineRPM))
+				if (FrontLeftWheel.rpm * GearRatio[gear] > MinEngineRPM)
 				{
 					targetGear = gear;
 					break;
@@ -315,7 +313,6 @@ public class PlayerCar_Script : MonoBehaviour
 					speedFactor = -1;
 				}
 			}
-			int counter;
 			if (GUI.Button(new Rect(515, 692, 235, 64), string.Empty, resetButtonStyle))
 			{
 				if (Timer_Script.startRace && carsController_Script.player_checkPoint > 0)
@@ -328,8 +325,7 @@ public class PlayerCar_Script : MonoBehaviour
 			}
 			if (GUI.Button(new Rect(-1, 178, 128, 128), string.Empty, cameraButtontStyle))
 			{
-				counter = cameraCounter;
-				if (counter == 0)
+				if (cameraCounter == 0)
 				{
 					CameraSmoothFollow_Script.distance = 30;
 					CameraSmoothFollow_Script.height = 8;
@@ -337,7 +333,7 @@ public class PlayerCar_Script : MonoBehaviour
 				}
 				else
 				{
-					if (counter == 1)
+					if (cameraCounter == 1)
 					{
 						GameObject.Find("frontCamera").camera.enabled = true;
 						GameObject.Find("Main Camera").camera.enabled = false;
@@ -345,7 +341,7 @@ public class PlayerCar_Script : MonoBehaviour
 					}
 					else
 					{
-						if (counter == 2)
+						if (cameraCounter == 2)
 						{
 							GameObject.Find("frontCamera").camera.enabled = false;
 							GameObject.Find("Main Camera").camera.enabled = true;
