@@ -20,11 +20,11 @@ public class AnimateLoadingSprite : MonoBehaviour
         var index = (int) (Time.time * fps);
         index %= totalCells;
         var size = new Vector2(1f / colCount, 1f / rowCount);
-        var val4 = index % colCount;
-        var val5 = index / colCount;
+        var column = index % colCount;
+        var row = index / colCount;
         // Texture v runs bottom-up, so rows are counted down from the top: with 4 rows, row 0 sits
         // at v 0.75.
-        offset = new Vector2(((val4 + colNumber) * size.x), 1f - size.y - ((val5 + rowNumber) * size.y));
+        offset = new Vector2(((column + colNumber) * size.x), 1f - size.y - ((row + rowNumber) * size.y));
         GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);
         GetComponent<Renderer>().material.SetTextureScale("_MainTex", size);
     }

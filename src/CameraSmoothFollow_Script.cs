@@ -37,13 +37,12 @@ public class CameraSmoothFollow_Script : MonoBehaviour
         currentRotationAngle =
             Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
-        currentRotation = Quaternion.Euler((float)0, currentRotationAngle, (float)0);
+        currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
         transform.position = target.position;
         transform.position -= currentRotation * Vector3.forward * distance;
-        var num = currentHeight;
-        var vector = transform.position;
-        vector.y = num;
-        transform.position = vector;
+        var position = transform.position;
+        position.y = currentHeight;
+        transform.position = position;
         transform.LookAt(target);
     }
 

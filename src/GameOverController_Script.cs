@@ -53,32 +53,26 @@ public class GameOverController_Script : MonoBehaviour
         }
         // Entries in timePositionArray are boxed floats, unboxed before formatting; at most six
         // rows are filled, matching the six cars.
-        for (var index2 = 0; index2 < playertime.Length; index2++)
+        for (var index = 0; index < playertime.Length; index++)
         {
-            if (index2 == 0)
+            if (index == 0)
                 playertime[0].text =
-                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[0]))
-                        .ToString();
-            if (index2 == 1)
+                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[0]));
+            if (index == 1)
                 playertime[1].text =
-                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[1]))
-                        .ToString();
-            if (index2 == 2)
+                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[1]));
+            if (index == 2)
                 playertime[2].text =
-                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[2]))
-                        .ToString();
-            if (index2 == 3)
+                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[2]));
+            if (index == 3)
                 playertime[3].text =
-                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[3]))
-                        .ToString();
-            if (index2 == 4)
+                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[3]));
+            if (index == 4)
                 playertime[4].text =
-                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[4]))
-                        .ToString();
-            if (index2 == 5)
+                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[4]));
+            if (index == 5)
                 playertime[5].text =
-                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[5]))
-                        .ToString();
+                    Timer_Script.setTimeFormatforDisplay(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Timer_Script.timePositionArray[5]));
         }
     }
 

@@ -9,19 +9,18 @@ public class SortingGO_Script : UnityEngine.MonoBehaviour
 	/// </summary>
 	public static UnityEngine.GameObject[] SortArray(UnityEngine.GameObject[] arrToSort)
 	{
-		UnityEngine.GameObject[] arr = arrToSort;
-		for (int first = 0; first < arr.Length; first++)
+		for (int first = 0; first < arrToSort.Length; first++)
 		{
 			// Swap sort with n*(n-1)/2 comparisons; objects with the same number keep no set
 			// order.
-			for (int second = first + 1; second < arr.Length; second++)
-				if (UnityScript.Lang.UnityBuiltins.parseInt(((UnityEngine.Object) arr[first].gameObject).name.ToString()) > UnityScript.Lang.UnityBuiltins.parseInt(((UnityEngine.Object) arr[second].gameObject).name.ToString()))
+			for (int second = first + 1; second < arrToSort.Length; second++)
+				if (UnityScript.Lang.UnityBuiltins.parseInt(arrToSort[first].name) > UnityScript.Lang.UnityBuiltins.parseInt(arrToSort[second].name))
 				{
-					UnityEngine.GameObject a = arr[first];
-					arr[first] = arr[second];
-					arr[second] = a;
+					UnityEngine.GameObject a = arrToSort[first];
+					arrToSort[first] = arrToSort[second];
+					arrToSort[second] = a;
 				}
 		}
-		return arr;
+		return arrToSort;
 	}
 }

@@ -127,8 +127,7 @@ public class carsController_Script : MonoBehaviour {
 		
 		// Each switch maps laps 0 to 4 onto 0, 1200, 2400, 3600 or 4800; any other count leaves
 		// the previous bonus in place.
-		int switchExpression = player_lapCount;
-		switch (switchExpression) {
+		switch (player_lapCount) {
 		case 0:
 			player_lapCountCheck = 0;
 			break;
@@ -145,8 +144,7 @@ public class carsController_Script : MonoBehaviour {
 			player_lapCountCheck = 4800;
 			break;
 		}
-		int switchExpression1 = enemy1_lapCount;
-		switch (switchExpression1) {
+		switch (enemy1_lapCount) {
 		case 0:
 			enemy1_lapCountCheck = 0;
 			break;
@@ -163,8 +161,7 @@ public class carsController_Script : MonoBehaviour {
 			enemy1_lapCountCheck = 4800;
 			break;
 		}
-		int switchExpression2 = enemy2_lapCount;
-		switch (switchExpression2) {
+		switch (enemy2_lapCount) {
 		case 0:
 			enemy2_lapCountCheck = 0;
 			break;
@@ -181,8 +178,7 @@ public class carsController_Script : MonoBehaviour {
 			enemy2_lapCountCheck = 4800;
 			break;
 		}
-		int switchExpression3 = enemy3_lapCount;
-		switch (switchExpression3) {
+		switch (enemy3_lapCount) {
 		case 0:
 			enemy3_lapCountCheck = 0;
 			break;
@@ -199,8 +195,7 @@ public class carsController_Script : MonoBehaviour {
 			enemy3_lapCountCheck = 4800;
 			break;
 		}
-		int switchExpression4 = enemy4_lapCount;
-		switch (switchExpression4) {
+		switch (enemy4_lapCount) {
 		case 0:
 			enemy4_lapCountCheck = 0;
 			break;
@@ -217,8 +212,7 @@ public class carsController_Script : MonoBehaviour {
 			enemy4_lapCountCheck = 4800;
 			break;
 		}
-		int switchExpression5 = enemy5_lapCount;
-		switch (switchExpression5) {
+		switch (enemy5_lapCount) {
 		case 0:
 			enemy5_lapCountCheck = 0;
 			break;
