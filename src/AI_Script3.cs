@@ -249,8 +249,4 @@ public class AI_Script3 : MonoBehaviour
     }
 
     public virtual void getPlayerCar(GameObject playerSelectedCar) => PlayerCar = playerSelectedCar;
-
-    public virtual void Main()
-    {
-    }
 }

@@ -45,8 +45,4 @@ public class CameraSmoothFollow_Script : MonoBehaviour
         transform.position = position;
         transform.LookAt(target);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -22,8 +22,4 @@ public class CheckPointController_Script : MonoBehaviour
         if (other.CompareTag("enemyCar5"))
             carsController_Script.enemy5_checkPoint = UnityBuiltins.parseInt(transform.name);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -32,8 +32,4 @@ public class CreditsController_Script1 : MonoBehaviour
             Application.LoadLevel("mainMenuScene");
         GUI.matrix = matrix;
     }
-
-    public virtual void Main()
-    {
-    }
 }

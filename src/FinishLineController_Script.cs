@@ -65,8 +65,4 @@ public class FinishLineController_Script : MonoBehaviour
             startUpSoundController.SendMessage("setMenuBGMusic");
         Application.LoadLevel("gameOverScene");
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -92,8 +92,4 @@ public class GameOverController_Script : MonoBehaviour
     public virtual void OnGUI()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }

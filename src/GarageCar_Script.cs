@@ -77,8 +77,4 @@ public class GarageCar_Script : MonoBehaviour
             CurrentGear = targetGear;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
