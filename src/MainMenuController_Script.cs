@@ -54,7 +54,7 @@ public class MainMenuController_Script : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.skin = skin;
 		UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, scale);
 		UnityEngine.GUI.skin.GetStyle("label").fontSize = 30;
-		UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 1024, 768), string.Empty, bgLayerStyle);
+		UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, originalWidth, originalHeight), string.Empty, bgLayerStyle);
 		// The menu buttons are hidden while the quit dialog is shown.
 		if (!quit.dialogShown)
 		{

@@ -74,7 +74,7 @@ public class PauseController_Script : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.skin.GetStyle("button").fontSize = 20;
 		if (paused)
 		{
-			UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 1024, 768), string.Empty, bgLayerStyle);
+			UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, originalWidth, originalHeight), string.Empty, bgLayerStyle);
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(650, 90, 272, 30), pauseTexture);
 			if (UnityEngine.GUI.Button(new UnityEngine.Rect(500, 130, 458, 82), string.Empty, resumeButtonSyle))
 				resumed = true;

@@ -273,8 +273,8 @@ public class PlayerCar_Script : MonoBehaviour
 		GUI.skin = skin;
 		GUI.skin.button.fontSize = 30;
 		GUI.skin.label.fontSize = 40;
-		GUI.DrawTexture(new Rect(0, 68, 1024, 171), bgLayertopTexture);
-		GUI.DrawTexture(new Rect(0, 643, 1024, 125), bgLayerbottomTexture);
+		GUI.DrawTexture(new Rect(0, 68, originalWidth, 171), bgLayertopTexture);
+		GUI.DrawTexture(new Rect(0, 643, originalWidth, 125), bgLayerbottomTexture);
 		if (!disableControls)
 		{
 			// Acts only while the up arrow has not set race, and on release only while the down

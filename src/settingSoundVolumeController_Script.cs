@@ -84,7 +84,7 @@ public class settingSoundVolumeController_Script : MonoBehaviour {
 		GUI.skin.label.fontSize = 30;	
 		
 		// A box the full layout size is drawn first as the backdrop behind everything else.
-		GUI.Box(new Rect(0, 0, 1024, 768),string.Empty, bgLayerStyle);
+		GUI.Box(new Rect(0, 0, originalWidth, originalHeight),string.Empty, bgLayerStyle);
 		GUI.DrawTexture(new Rect(650,90,272,30), settingsTexture, ScaleMode.StretchToFill, true, 10.0f); 			
 		
 		if(GUI.Button (new Rect(0,705,426,60), string.Empty, backButtonStyle)){
