@@ -9,18 +9,19 @@ public class SortingGO_Script : UnityEngine.MonoBehaviour
 	/// </summary>
 	public static UnityEngine.GameObject[] SortArray(UnityEngine.GameObject[] arrToSort)
 	{
-		for (int first = 0; first < arrToSort.Length; first++)
+		UnityEngine.GameObject[] arr = arrToSort;
+		for (int first = 0; first < arr.Length; first++)
 		{
 			// Swap sort with n*(n-1)/2 comparisons; objects with the same number keep no set
 			// order.
-			for (int second = first + 1; second < arrToSort.Length; second++)
-				if (UnityScript.Lang.UnityBuiltins.parseInt(arrToSort[first].name) > UnityScript.Lang.UnityBuiltins.parseInt(arrToSort[second].name))
+			for (int second = first + 1; second < arr.Length; second++)
+				if (UnityScript.Lang.UnityBuiltins.parseInt(arr[first].name) > UnityScript.Lang.UnityBuiltins.parseInt(arr[second].name))
 				{
-					UnityEngine.GameObject a = arrToSort[first];
-					arrToSort[first] = arrToSort[second];
-					arrToSort[second] = a;
+					UnityEngine.GameObject a = arr[first];
+					arr[first] = arr[second];
+					arr[second] = a;
 				}
 		}
-		return arrToSort;
+		return arr;
 	}
 }
